@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CardInfo : MonoBehaviour
+{
+    public int cardNumber;
+}
