@@ -308,6 +308,7 @@ public class GameManager : MonoBehaviour
         spawner.StartSpawnObject();
 
         CheckStartBoostOn();
+        ApplyHatCardAbility();
         StartCoroutine(TriggerAnimationConsumableItemInStart());
     }
 

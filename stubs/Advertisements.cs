@@ -1,0 +1,4 @@
+// Stand-in for the Unity Ads namespace UnityEngine.Advertisements: ShopManager only imports it.
+namespace UnityEngine.Advertisements
+{
+}
