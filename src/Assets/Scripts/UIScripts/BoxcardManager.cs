@@ -518,9 +518,9 @@ public class BoxcardManager : MonoBehaviour
         AchieveReward(number);
 
         // 천천히 보여주기 위해 딜레이를 붙여준다.
-        yield return new WaitForSeconds(0.1f);
-        yield return new WaitForSeconds(0.1f);
-        yield return new WaitForSeconds(0.1f);
+        yield return new WaitForSecondsRealtime(0.1f);
+        yield return new WaitForSecondsRealtime(0.1f);
+        yield return new WaitForSecondsRealtime(0.1f);
 
         while (boxcardList[number].boxCard.transform.rotation.eulerAngles.y >= (rotationSpeed * 2) * Time.unscaledDeltaTime)
         {
