@@ -373,6 +373,14 @@ namespace UnityEngine
                     SendToObject(b.gameObject, "OnTriggerEnter2D", a);
                 }
             }
+            // A collider turned off by a message ends its contacts: turned on again, it enters again.
+            foreach ((Collider2D collider, Vector3 center, Vector3 half) box in boxes)
+            {
+                if (!Live(box.collider))
+                {
+                    touching.RemoveWhere(key => key.Item1 == box.collider.id || key.Item2 == box.collider.id);
+                }
+            }
         }
 
         private static bool Live(Behaviour behaviour)
