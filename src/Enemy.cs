@@ -275,8 +275,13 @@ public class Enemy : Edible
         switch (projectileNum)
         {
             case 0://일반
-                while (!gameManager.gameOver && !cantShoot)
+                while (!gameManager.gameOver)
                 {
+                    if (cantShoot)
+                    {
+                        yield return null;
+                        continue;
+                    }
                     GameObject projectile = ObjectPooler.current.GetPooledProjectile0();
                     if (projectile != null)
                     {
@@ -291,8 +296,13 @@ public class Enemy : Edible
                 }
                 break;
             case 1://유도
-                while (!gameManager.gameOver && !cantShoot)
+                while (!gameManager.gameOver)
                 {
+                    if (cantShoot)
+                    {
+                        yield return null;
+                        continue;
+                    }
                     GameObject projectile = ObjectPooler.current.GetPooledProjectile1();
                     if (projectile != null)
                     {
@@ -307,8 +317,13 @@ public class Enemy : Edible
                 }
                 break;
             case 2://분산형
-                while (!gameManager.gameOver && !cantShoot)
+                while (!gameManager.gameOver)
                 {
+                    if (cantShoot)
+                    {
+                        yield return null;
+                        continue;
+                    }
                     for (int i = 0; i < 3; i++)
                     {
                         GameObject projectile = ObjectPooler.current.GetPooledProjectile0();

@@ -59,14 +59,17 @@ public class EatRules : GameTest
     }
 
     [Fact]
-    public void ArmouredEnemyLosesArmourAndReflectsDamageThenIsEaten()
+    public void ArmouredEnemyLosesArmourReflectsDamageShootsAgainThenIsEaten()
     {
         GameObject armoured = GameObject.Find("Spawner").GetComponent<Spawner>().normalEnemy[9];
         GameObject enemy = UnityEngine.Object.Instantiate(armoured, PlayerTransform.position, Quaternion.identity);
+        enemy.GetComponent<Enemy>().projectileShootDelay = 1;
         Host.Run("wait 0.02");
         Assert.Equal(295f, Game.currentHealth);
         Assert.False(enemy.transform.Find("Armor0").gameObject.activeSelf);
-        Host.Run("wait 0.6");
+        // after the knockback its gun fires again
+        Host.Run("wait 2");
+        Assert.Contains("sound pistol0", Output);
         enemy.transform.position = PlayerTransform.position;
         Host.Run("wait 0.5");
         Assert.True(enemy == null);
