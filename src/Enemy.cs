@@ -88,8 +88,7 @@ public class Enemy : Edible
     }
     public void ChangeMeat()
     {
-        int meatNum = meatNumber;
-        GameObject[] meats = new GameObject[meatNum];
+        GameObject[] meats = new GameObject[meatNumber];
         if (smallMeat)
         {
             for (int i = 0; i < meats.Length; i++)

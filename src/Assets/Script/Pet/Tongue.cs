@@ -50,10 +50,8 @@ public class Tongue : MonoBehaviour
                 }
 
                 float distance = Vector3.Distance(enemy.transform.position, transform.position);
-                float spriteLength = this.spriteLength;
-                Vector3 localScale = transform.localScale;
 
-                if (distance - (spriteLength * localScale.x) < 0.3f && !backward)
+                if (distance - (spriteLength * transform.localScale.x) < 0.3f && !backward)
                 {
                     SoundManager.Instance.TongueSound();
                     enemy.moveSpeed = GameManager.playerMoveSpeed;

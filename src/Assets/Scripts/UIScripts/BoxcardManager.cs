@@ -460,9 +460,7 @@ public class BoxcardManager : MonoBehaviour
         {
             boxcardList[number].boxCard.transform.Rotate(Vector3.up * rotationSpeed * Time.unscaledDeltaTime);
           
-            Quaternion rotQuat = boxcardList[number].boxCard.transform.rotation;
-            Vector3 rotVec = rotQuat.eulerAngles;
-            if (rotVec.y > 90f)
+            if (boxcardList[number].boxCard.transform.rotation.eulerAngles.y > 90f)
             {
                 boxcardList[number].boxCard.transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
             }
