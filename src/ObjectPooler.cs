@@ -43,7 +43,7 @@ public class ObjectPooler : MonoBehaviour
 
         for (int i = 0; i < coinPooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(coin);
+            GameObject obj = Instantiate(coin);
             obj.SetActive(false);
             coinPooledObjects.Add(obj);
         }
@@ -51,7 +51,7 @@ public class ObjectPooler : MonoBehaviour
         projectile0PooledObjects = new List<GameObject>();
         for (int i = 0; i < projectile0PooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(projectile0);
+            GameObject obj = Instantiate(projectile0);
             obj.SetActive(false);
             projectile0PooledObjects.Add(obj);
         }
@@ -59,7 +59,7 @@ public class ObjectPooler : MonoBehaviour
         projectile1PooledObjects = new List<GameObject>();
         for (int i = 0; i < projectile1PooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(projectile1);
+            GameObject obj = Instantiate(projectile1);
             obj.SetActive(false);
             projectile1PooledObjects.Add(obj);
         }
@@ -67,7 +67,7 @@ public class ObjectPooler : MonoBehaviour
         smallMeatPooledObjects = new List<GameObject>();
         for (int i = 0; i < smallMeatPooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(smallMeat);
+            GameObject obj = Instantiate(smallMeat);
             obj.SetActive(false);
             smallMeatPooledObjects.Add(obj);
         }
@@ -75,7 +75,7 @@ public class ObjectPooler : MonoBehaviour
         bigMeatPooledObjects = new List<GameObject>();
         for (int i = 0; i < bigMeatPooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(bigMeat);
+            GameObject obj = Instantiate(bigMeat);
             obj.SetActive(false);
             bigMeatPooledObjects.Add(obj);
         }
@@ -93,7 +93,7 @@ public class ObjectPooler : MonoBehaviour
 
         if(willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(coin);
+            GameObject obj = Instantiate(coin);
             coinPooledObjects.Add(obj);
             return obj;
         }
@@ -113,7 +113,7 @@ public class ObjectPooler : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(projectile0);
+            GameObject obj = Instantiate(projectile0);
             projectile0PooledObjects.Add(obj);
             return obj;
         }
@@ -133,7 +133,7 @@ public class ObjectPooler : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(projectile1);
+            GameObject obj = Instantiate(projectile1);
             projectile1PooledObjects.Add(obj);
             return obj;
         }
@@ -153,7 +153,7 @@ public class ObjectPooler : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(smallMeat);
+            GameObject obj = Instantiate(smallMeat);
             smallMeatPooledObjects.Add(obj);
             return obj;
         }
@@ -173,7 +173,7 @@ public class ObjectPooler : MonoBehaviour
 
         if (willGrow)
         {
-            GameObject obj = (GameObject)Instantiate(bigMeat);
+            GameObject obj = Instantiate(bigMeat);
             bigMeatPooledObjects.Add(obj);
             return obj;
         }
