@@ -1,5 +1,5 @@
 // The inspector data of scene 0: cards, upgrades, supply rows, hats and hat sets, box rewards and the
-// GameManager's values. Plain values that let every job run; one name may serve all four languages.
+// GameManager's values. Plain values that let the whole game run; one name may serve all four languages.
 using UnityEngine;
 
 public static partial class SceneBuilder

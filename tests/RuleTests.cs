@@ -1,4 +1,4 @@
-// The rules the jobs rest on, part by part: branches, limits and error paths of the game's scripts.
+// The rules that play rests on, part by part: branches, limits and error paths of the game's scripts.
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,4 +1,4 @@
-// One short test for each job of ../shared/JOBS.md, started from the host as a player would.
+// One short test for each thing a player does in the game, started from the host as a player would.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,13 +6,13 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
     const string Shop = "Canvas/ShopPanel/";
     const string Upgrade0 = Shop + "UpgradeBG/ScrollRect/Gridlayout/Content0/";
 
     [Fact]
-    public void Job01_LaunchShowsTheTitleFullHealthAndMainMusic()
+    public void LaunchShowsTheTitleFullHealthAndMainMusic()
     {
         Host.Run("wait 1");
         Assert.True(Shown("Canvas/TitlePanel"));
@@ -27,7 +27,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job02_TitlePanelFadesOut()
+    public void TitlePanelFadesOut()
     {
         Host.Run("call GameManager CloseTitlePanel");
         Assert.False(Game.gameTitleText.enabled);
@@ -36,7 +36,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job03_RunStartsWithTheWornHatsHedgehog()
+    public void RunStartsWithTheWornHatsHedgehog()
     {
         Data.getNormalHat[6] = true;
         Data.wearHatNumber = 6;
@@ -56,7 +56,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job04_HoldRisesToTheTopAndReleaseFallsToTheFloor()
+    public void HoldRisesToTheTopAndReleaseFallsToTheFloor()
     {
         StartRun();
         Host.Run("hold");
@@ -70,7 +70,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job05_SpawningFollowsTheDistance()
+    public void SpawningFollowsTheDistance()
     {
         Data.upgradeLevel[5] = 3;
         SaveAndRelaunch();
@@ -89,7 +89,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job06_MeatAndCoinsGiveHealthPointsAndGold()
+    public void MeatAndCoinsGiveHealthPointsAndGold()
     {
         StartRun();
         Host.Run("wait 1.5");
@@ -105,7 +105,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_ShotOnThePlayerLowersHealthAndShakesTheCamera()
+    public void ShotOnThePlayerLowersHealthAndShakesTheCamera()
     {
         StartRun();
         Host.Run("wait 1.5");
@@ -122,7 +122,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job08_LevelUpPausesForCardsAndCardSixStartsHedgehogShots()
+    public void LevelUpPausesForCardsAndCardSixStartsHedgehogShots()
     {
         StartRun();
         Host.Run("wait 1");
@@ -140,7 +140,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job09_PuffBoostsMakesInvincibleAndRecharges()
+    public void PuffBoostsMakesInvincibleAndRecharges()
     {
         StartRun();
         Host.Run("wait 1");
@@ -159,7 +159,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job10_BonusLifeRevivesThenDeathShowsTheResult()
+    public void BonusLifeRevivesThenDeathShowsTheResult()
     {
         Data.tutorial[0] = true;
         Data.consumableItem[4] = 1;
@@ -184,7 +184,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job11_TutorialBoxcardsGrantHatItemAndGold()
+    public void TutorialBoxcardsGrantHatItemAndGold()
     {
         StartRun();
         Host.Run("wait 1");
@@ -208,7 +208,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job12_RestartCountsThePlaySavesAndReloads()
+    public void RestartCountsThePlaySavesAndReloads()
     {
         StartRun();
         Die();
@@ -235,7 +235,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job13_SettingsPauseTurnMusicOffAndGiveUp()
+    public void SettingsPauseTurnMusicOffAndGiveUp()
     {
         Data.tutorial[0] = true;
         SaveAndRelaunch();
@@ -266,7 +266,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job14_EscapeOnTheTitleAsksToQuitAndYesSavesAndQuits()
+    public void EscapeOnTheTitleAsksToQuitAndYesSavesAndQuits()
     {
         Data.tutorial[0] = true;
         SaveAndRelaunch();
@@ -285,7 +285,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15_ShopTabsUpgradesAndHats()
+    public void ShopTabsUpgradesAndHats()
     {
         Data.currentGold = 150;
         Data.getNormalHat[0] = true;
@@ -307,7 +307,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job16_SaveThenLoadRestoresEveryValue()
+    public void SaveThenLoadRestoresEveryValue()
     {
         Data.currentGold = 1234.5;
         Data.farthestDistance = 321.25f;
@@ -345,7 +345,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job17_CloudSaveRestoresOnAFreshStart()
+    public void CloudSaveRestoresOnAFreshStart()
     {
         Data.sumOfPlayTime = 1300;
         Data.currentGold = 777;
@@ -363,7 +363,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job18_ReviewPanelAfterEightPlaysAndUnlockPanelAfterANewGate()
+    public void ReviewPanelAfterEightPlaysAndUnlockPanelAfterANewGate()
     {
         Data.tutorial = new[] { true, true };
         Data.playNumber = 8;
@@ -392,7 +392,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job19_WithoutAnAdAFoundBoxShowsTheAdsErrorAndNoDoubleGold()
+    public void WithoutAnAdAFoundBoxShowsTheAdsErrorAndNoDoubleGold()
     {
         Data.tutorial[0] = true;
         SaveAndRelaunch();
@@ -416,7 +416,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job20_TextsFollowTheSystemLanguage()
+    public void TextsFollowTheSystemLanguage()
     {
         string[,] cases =
         {
