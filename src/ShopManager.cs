@@ -283,7 +283,7 @@ public class ShopManager : MonoBehaviour {
                 }
                 else
                 {
-                    upgradeList[i].currentPriceText.text = "最大值";
+                    upgradeList[i].currentPriceText.text = "최대값";
                 }
             }
 
@@ -306,7 +306,7 @@ public class ShopManager : MonoBehaviour {
                 }
                 else
                 {
-                    upgradeList[i].currentPriceText.text = "最大值";
+                    upgradeList[i].currentPriceText.text = "MAXIM";
                 }
             }
 
@@ -356,7 +356,7 @@ public class ShopManager : MonoBehaviour {
                 }
                 else
                 {
-                    upgradeList[i].currentPriceText.text = "最大值";
+                    upgradeList[i].currentPriceText.text = "MAX";
                 }
             }
 
@@ -385,7 +385,7 @@ public class ShopManager : MonoBehaviour {
             }
             else
             {
-                upgradeList[num].currentPriceText.text = "최대값";
+                InitShopText();
             }
 
             gameManager.SetGoldText();
