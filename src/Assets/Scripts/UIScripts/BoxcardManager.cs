@@ -448,7 +448,6 @@ public class BoxcardManager : MonoBehaviour
     {
         SoundManager.Instance.FlipCardSound();
 
-        selectedCardNumber++;
         StartCoroutine(RotateBoxcard(number));     
        
         boxcardList[number].cardButton.enabled = false;
@@ -538,6 +537,7 @@ public class BoxcardManager : MonoBehaviour
                 tutorialManager.Tutorial_5_Boxcard1();
             }
         }
+        selectedCardNumber++;
     }
 
     public void CloseBoxcardPanel()
