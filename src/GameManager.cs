@@ -999,8 +999,10 @@ public class GameManager : MonoBehaviour
     {
         SoundManager.Instance.ClickSound();
         settingPanel.SetActive(false);
-        gameOver = true;
         SaveAndLoad.Instance.TimeScaleRestoreController();
+        if (gameOver == true) // already dead: the result shows on its own
+            return;
+        gameOver = true;
         ShowResult(); // Give 누를 때 Result도 띄우기
     }
 
