@@ -63,7 +63,7 @@ public class Enemy : Edible
     {
         base.Start();
 
-        moveSpeed = Random.Range(moveSpeed * 0.8f, moveSpeed * 1.2f);
+        originalSpeed = Random.Range(moveSpeed * 0.8f, moveSpeed * 1.2f);
         SetAbilityByDistance();
         SetAbility();
         SetDirection();
