@@ -14,6 +14,8 @@ public class Projectile : MonoBehaviour
 
     private void OnEnable()
     {
+        Invoke("DeactiveGameObject", 10);
+
         if (guided)
         {
             if (GameObject.Find("Player") == null)
@@ -23,9 +25,6 @@ public class Projectile : MonoBehaviour
             float radZ = Mathf.Atan2(dirVector.y, dirVector.x) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.AngleAxis(radZ, Vector3.forward);
         }
-
-
-        Invoke("DeactiveGameObject", 10);
     }
 
     private void OnDisable()
