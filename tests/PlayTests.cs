@@ -82,6 +82,11 @@ public class PlayTests : GameTest
             seen.UnionWith(EngineHost.Roots().Where(go => go.activeSelf).Select(go => go.name.Replace("(Clone)", "")));
         }
         Assert.True(Game.distance >= 300);
+        GameObject runaway = GameObject.Find("Spawner").GetComponent<Spawner>().normalEnemy[0];
+        Enemy first = UnityEngine.Object.Instantiate(runaway, Vector3.zero, Quaternion.identity).GetComponent<Enemy>();
+        Enemy second = UnityEngine.Object.Instantiate(runaway, Vector3.zero, Quaternion.identity).GetComponent<Enemy>();
+        Host.Run("wait 0.02");
+        Assert.NotEqual(first.moveSpeed, second.moveSpeed);
         foreach (string kind in new[] { "NormalEnemy", "FatEnemy", "DogEnemy", "Wire", "Spikeball", "Rocket", "AirSupport", "Tank", "LevelFlag", "Coin" })
         {
             Assert.Contains(kind, seen);
@@ -192,7 +197,15 @@ public class PlayTests : GameTest
         Assert.True(Shown("Canvas/ShowBoxPanel"));
         Assert.False(Shown("Canvas/ResultPanel"));
         double gold = Data.currentGold;
-        FlipAllBoxcards();
+        Host.Run("click Canvas/ShowBoxPanel/OpenButton");
+        for (int i = 0; i < 4; i++)
+        {
+            Host.Run("click Canvas/BoxcardPanel/Card" + i);
+        }
+        // the panel stays until the last card is flipped and its reward taken
+        Host.Run("click Canvas/BoxcardPanel/CloseButton");
+        Assert.True(Shown("Canvas/BoxcardPanel"));
+        Host.Run("wait 1");
         Assert.True(Data.getNormalHat[0]);
         Assert.Equal(1, Data.consumableItem[1]);
         Assert.Equal("Hat 0", TextOf("Canvas/BoxcardPanel/Card0/Name/Text"));
@@ -418,16 +431,19 @@ public class PlayTests : GameTest
     [Fact]
     public void TextsFollowTheSystemLanguage()
     {
+        Data.upgradeLevel[9] = 2;
+        SaveAndRelaunch();
         string[,] cases =
         {
-            { "ko-KR", "업그레이드", "돌연변이 선택!" }, { "ro-RO", "ÎMBUNĂTĂŢIRI", "ALEGE EVOLUARE!" },
-            { "zh-CN", "升级", "选择变异！" }, { "en-US", "UPGRADE", "SELECT MUTATION!" }
+            { "ko-KR", "업그레이드", "돌연변이 선택!", "최대값" }, { "ro-RO", "ÎMBUNĂTĂŢIRI", "ALEGE EVOLUARE!", "MAXIM" },
+            { "zh-CN", "升级", "选择变异！", "最大值" }, { "en-US", "UPGRADE", "SELECT MUTATION!", "MAX" }
         };
         for (int i = 0; i < cases.GetLength(0); i++)
         {
             Launch(cases[i, 0]);
             Assert.Equal(cases[i, 1], TextOf(Shop + "ShopTitle"));
             Assert.Equal(cases[i, 2], GameObject.Find("CardManager").GetComponent<CardManager>().cardPanelTitleText.text);
+            Assert.Equal(cases[i, 3], TextOf(Shop + "UpgradeBG/ScrollRect/Gridlayout/Content9/PricePanel/PriceText"));
         }
     }
 }

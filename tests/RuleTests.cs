@@ -122,6 +122,7 @@ public class ShopRules : GameTest
         Assert.Equal(2, Data.upgradeLevel[9]);
         Assert.Equal(50, Data.currentGold);
         Assert.Equal(3, Game.maxPuffNumber);
+        Assert.Equal("MAX", TextOf(Upgrades + "Content9/PricePanel/PriceText"));
         Host.Run("click " + Upgrades + "Content9/PricePanel");
         Host.Run("click " + Upgrades + "Content0/PricePanel");
         Assert.Equal(2, Data.upgradeLevel[9]);
@@ -278,6 +279,12 @@ public class AdsRules : GameTest
         Assert.Equal(round, Data.currentGold);
         Assert.Equal(round.ToString("0"), Game.result_GoldText.text);
         Assert.False(Game.x2goldButton.activeSelf);
+        // giving up a run that is over shows no second result and credits no more gold
+        Host.Run("key escape");
+        Host.Run("wait 0.02");
+        Host.Run("click Canvas/SettingPanel/GiveUpButton");
+        Assert.Equal(round, Data.currentGold);
+        Assert.Equal(round.ToString("0"), Game.result_GoldText.text);
         Host.Run("click Canvas/FoundBoxPanel/YesButton");
         Assert.True(Shown("Canvas/ShowBoxPanel"));
         Assert.False(Shown("Canvas/FoundBoxPanel") || Shown("Canvas/AdsErrorPanel"));
