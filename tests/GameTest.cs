@@ -102,12 +102,18 @@ public abstract class GameTest : IDisposable
 
     protected static void FlipAllBoxcards()
     {
+        ClickAllBoxcards();
+        Host.Run("wait 1");
+    }
+
+    // Opens the box and clicks its four cards without waiting for them to turn.
+    protected static void ClickAllBoxcards()
+    {
         Host.Run("click Canvas/ShowBoxPanel/OpenButton");
         for (int i = 0; i < 4; i++)
         {
             Host.Run("click Canvas/BoxcardPanel/Card" + i);
         }
-        Host.Run("wait 1");
     }
 
     // The Mother maggot card's maggot takes a box placed on it, then its animation's event ends it.

@@ -197,11 +197,7 @@ public class PlayTests : GameTest
         Assert.True(Shown("Canvas/ShowBoxPanel"));
         Assert.False(Shown("Canvas/ResultPanel"));
         double gold = Data.currentGold;
-        Host.Run("click Canvas/ShowBoxPanel/OpenButton");
-        for (int i = 0; i < 4; i++)
-        {
-            Host.Run("click Canvas/BoxcardPanel/Card" + i);
-        }
+        ClickAllBoxcards();
         // the panel stays until the last card is flipped and its reward taken
         Host.Run("click Canvas/BoxcardPanel/CloseButton");
         Assert.True(Shown("Canvas/BoxcardPanel"));
